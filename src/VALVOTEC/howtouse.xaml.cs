@@ -1,0 +1,18 @@
+/*
+ * Page code-behind whose constructor loads a layout compiled from markup at build time.
+ */
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using ELBETOR.MisModelos;
+
+namespace ELBETOR.VALVOTEC
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class howtouse : ContentPage
+    {
+        public howtouse()
+        {
+            InitializeComponent();
+        }
+    }
+}

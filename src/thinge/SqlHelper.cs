@@ -1,0 +1,89 @@
+using SQLite;
+using System.Collections.Generic;
+using System.Linq;
+using PCLStorage;
+
+namespace ELBETOR.thinge
+{
+    public class SqlHelper
+    {
+        readonly SQLiteConnection database;
+        static object locker = new object();
+
+        public SqlHelper(string dbPath)
+        {
+            database = GetConnection();
+            database.CreateTable<RegEntity>();
+        }
+
+        public SQLiteConnection GetConnection()
+        {
+
+
+            var sqliteFilename = "iwqgget.db3";
+            var folder = FileSystem.Current.LocalStorage;
+            var path = PortablePath.Combine(folder.Path.ToString(), sqliteFilename);
+
+            return new SQLiteConnection(path);
+        }
+
+        public IEnumerable<RegEntity> GetItems()
+        {
+            lock (locker)
+            {
+                return database.Table<RegEntity>().Select(i => i).ToList();
+
+            }
+        }
+
+        public RegEntity GetItem(string city, string name_of_file, string location, string datetime, string codeshare)
+        {
+            lock (locker)
+            {
+                return database.Table<RegEntity>().FirstOrDefault(x => x.city == city && x.name_of_file == name_of_file && x.location == location && x.datetime == datetime && x.codeshare == codeshare);
+            }
+        }
+        public string select(string codeshare)
+        {
+            SQLiteConnection localdatabase = new SQLiteConnection(database.DatabasePath);
+            var sts = localdatabase.Query<RegEntity>("SELECT * FROM RegEntity WHERE codeshare = ?", codeshare);
+            string localdata = "";
+            foreach (var reg in sts)
+            {
+                localdata += reg.codeshare;
+            }
+            return localdata;
+        }
+
+        public int SaveItem(RegEntity item)
+        {
+            var searcharr = select(item.codeshare);
+            lock (locker)
+            {
+                if (item.codeshare == searcharr)
+                { //Update Item
+                    database.Update(item);
+                    return item.ID;
+                    
+                }
+                else
+                {
+                    //Save Item
+                    return database.Insert(item);
+                }
+            }
+        }
+
+        public int DeleteItem(int id)
+        {
+            lock (locker)
+            {
+                return database.Delete<RegEntity>(id);
+            }
+        }
+
+
+
+
+    }
+}

@@ -1,0 +1,114 @@
+/*
+ * Keeps received notices in a SQLite table inside the app's local storage folder. The constructor
+ * opens one shared connection and creates the table. Reads, saves and deletes then go through that
+ * connection inside a lock, while select opens its own connection to the same file. SaveItem calls
+ * select first to choose between updating and inserting.
+ */
+using PCLStorage;
+using SQLite;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ELBETOR.thinge
+{
+    public class sqlnotification
+    {
+        private SQLiteConnection notificationdatas;
+
+        public sqlnotification(string dbPath)
+        {
+            notificationdatas = GetConnection();
+            notificationdatas.CreateTable<notificationdatabase>();
+        }
+
+
+        public SQLiteConnection GetConnection()
+        {
+            // The file name is fixed, so every instance opens the same database file.
+            var sqliteFilename = "notififcationiwqg.db3";
+            IFolder rootfolder = FileSystem.Current.LocalStorage;
+            var Dbpath = PortablePath.Combine(rootfolder.Path.ToString(), sqliteFilename);
+            var conn = new SQLiteConnection(Dbpath, true);
+
+            return conn;
+        }
+
+        /// <summary>
+        /// Static, so one lock covers every instance of the class.
+        /// </summary>
+        static object locker = new object();
+
+        public IEnumerable<notificationdatabase> GetItems()
+        {
+            lock (locker)
+            {
+                // ToList reads all rows while the lock is still held.
+                return (from i in notificationdatas.Table<notificationdatabase>() select i).ToList();
+            }
+        }
+
+        public notificationdatabase GetItem(string Title, string Description, string Url, string Datetime, string Imageurl) {
+
+            lock (locker)
+            {
+                // Returns the first row whose five fields all equal the arguments, or null when no
+                // row does.
+                return notificationdatas.Table<notificationdatabase>().FirstOrDefault(x => x.Title == Title && x.Description == Description && x.Url == Url && x.Datetime == Datetime && x.Imageurl == Imageurl);
+            }
+
+
+        }
+        public string select(string Datetime)
+        {
+            var Datetimea = "";
+            var conn = new SQLiteConnection(notificationdatas.DatabasePath, true);
+
+            // Adds the Datetime of each matching row to the result: one match returns the value
+            // once, two matches return it twice in a row.
+            var stockQuery = conn.Query<notificationdatabase>("SELECT * FROM notificationdatabase WHERE Datetime = ?", new Object[] {
+            Datetime
+            });
+
+            foreach (var item in stockQuery)
+            {
+                Datetimea += item.Datetime;
+
+            }
+            return Datetimea;
+        }
+
+        public int SaveItem(notificationdatabase item)
+        {
+            var Datetimea = select(item.Datetime);
+
+
+            lock (locker)
+            {
+                // Example: with one stored row at "10:05", Datetimea is "10:05", so the row with
+                // item.id is updated. With two such rows, Datetimea is "10:0510:05", so a new row
+                // is inserted.
+                if (item.Datetime == Datetimea)
+                {
+                    // Update finds the row by the primary key id.
+                    notificationdatas.Update(item);
+
+                    return item.id;
+                }
+
+                else
+                {
+                    // Returns the count of rows added rather than the new id.
+                    return notificationdatas.Insert(item);
+                }
+            }
+        }
+        public int DeleteItem(int id)
+        {
+            lock (locker)
+            {
+                return notificationdatas.Delete<notificationdatabase>(id);
+            }
+        }
+    }
+}
