@@ -4,7 +4,6 @@
  * ThemeManager.LoadTheme and sets the first page.
  */
 using System;
-using Plugin.Settings;
 using Xamarin.Forms;
 using System.IO;
 using ELBETOR.thinge;
@@ -58,6 +57,7 @@ namespace ELBETOR
 
         protected override void OnStart ()
         {
+            new getnotification("notification");
         }
 
         protected override void OnSleep ()

@@ -14,11 +14,6 @@ namespace ELBETOR.VALVOTEC
 {
 	public partial class HomeApp : ContentPage
 	{
-       public  double npuc;
-       public  double npsw;
-       public  string nplat;
-       public  string nplog;
-       public  string sowps;
        public async Task getandsend()
        {
             HttpClient http = new HttpClient();
@@ -317,6 +312,11 @@ namespace ELBETOR.VALVOTEC
 		         
 		     }
          }
+		
+		void cancelgetbackup(object sender, EventArgs e)
+		{
+		    ((IMenuItemController)buttonback).Activate();
+		}
 		
 		public void Conv(string datatime, string city, string name_file, string loc, string logi, string nplog, string lati, string nplat, string sowps, double nk, double nhco3, double nna, double nco3, double nca, double nso4, double nmg, double ncl, double nb, double nno3, double ntds, double nec, double ncod, double nbod5, double necoil, double ncoliform, double npuc, double nalkaline, double nph, double npsw)
 		{

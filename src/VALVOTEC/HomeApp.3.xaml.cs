@@ -3,7 +3,6 @@
  * auto-properties with no logic, and the implicit parameterless constructors plus settable
  * properties let Newtonsoft.Json or SQLite-net fill them by property name.
  */
-using Plugin.Settings;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -11,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ELBETOR.VALVOTEC
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class HomeApp : ContentPage
 	{
 		/// <summary>

@@ -10,14 +10,11 @@
  */
 using System;
 using System.Net.Http;
-using IWQG_A.Models;
 using Newtonsoft.Json;
-using Plugin.Settings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using System.Collections.Generic;
-using Plugin.Settings.Abstractions;
 
 namespace ELBETOR.VALVOTEC
 {

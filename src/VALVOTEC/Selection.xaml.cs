@@ -27,6 +27,7 @@ namespace ELBETOR.VALVOTEC
         /// seconds for as long as the callback returns true.
         /// </summary>
         private bool shouldRepeat = true;
+        List<DataBasePE> PEItem;
         /// <summary>
         /// Every calculation runs here, once, when the page is built. The string parameters are
         /// descriptive fields that are only copied into the shared reports. The double parameters

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ELBETOR.VALVOTEC {
-    [XamlCompilation (XamlCompilationOptions.Compile)]
     public partial class howtouse : ContentPage {
     }
 }

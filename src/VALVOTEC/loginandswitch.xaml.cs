@@ -13,8 +13,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Plugin.Settings;
-using Plugin.Settings.Abstractions;
 using Xamarin.Essentials;
 
 namespace ELBETOR.VALVOTEC
@@ -32,7 +30,7 @@ namespace ELBETOR.VALVOTEC
             Preferences.Get("emailuserkey", "");
 
             InitializeComponent();
-            if (ThemeManager.CurrentTheme() == IWQG_.Theme.Dark)
+            if (ThemeManager.CurrentTheme() == ThemeManager.Themes.Dark)
                 imageshowandhidepassword.Source = "Whiteshowpassword.png";
             else
                 imageshowandhidepassword.Source = "Blackshowpassword.png";
@@ -104,14 +102,14 @@ namespace ELBETOR.VALVOTEC
             enterpassword.IsPassword = !enterpassword.IsPassword;
             if (enterpassword.IsPassword == true)
             {
-                if (ThemeManager.CurrentTheme() == IWQG_.Theme.Dark)
+                if (ThemeManager.CurrentTheme() == ThemeManager.Themes.Dark)
                     imageshowandhidepassword.Source = "Whitehidepassword.png";
                 else
                     imageshowandhidepassword.Source = "Blackhidepassword.png";
             }
             else
             {
-                if (ThemeManager.CurrentTheme() == IWQG_.Theme.Dark)
+                if (ThemeManager.CurrentTheme() == ThemeManager.Themes.Dark)
                     imageshowandhidepassword.Source = "Whiteshowpassword.png";
                 else
                     imageshowandhidepassword.Source = "Blackshowpassword.png";

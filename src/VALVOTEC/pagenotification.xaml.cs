@@ -4,6 +4,7 @@
  */
 using System;
 using ELBETOR.thinge;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

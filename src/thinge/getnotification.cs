@@ -62,7 +62,7 @@ namespace ELBETOR.thinge
                                 notificationManager.ScheduleNotification(noti.Title, noti.Description);
                                 notificationManager.NotificationReceived += async (sender, eventArgs) =>
                                 {
-                                    await RootPage.NavigateFromMenu((int)MenuItemType.enunviewer);
+                                    await RootPage.NavigateFromMenu((int)MenuItemType.pagenotification);
                                 };
 
                             }

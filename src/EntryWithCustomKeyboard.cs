@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace ELBETOR
+{
+    public class EntryWithCustomKeyboard : Entry
+    {
+    }
+}
