@@ -30,6 +30,7 @@ namespace ELBETOR.VALVOTEC
             Preferences.Get("emailuserkey", "");
 
             InitializeComponent();
+            current = Connectivity.NetworkAccess;
             if (ThemeManager.CurrentTheme() == ThemeManager.Themes.Dark)
                 imageshowandhidepassword.Source = "Whiteshowpassword.png";
             else
