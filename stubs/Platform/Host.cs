@@ -29,6 +29,11 @@ namespace ELBETOR.Platform
             var app = new App();
             Enable(app);
             app.DescendantAdded += (sender, e) => Enable(e.Element);
+            app.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage))
+                    Enable(app.MainPage);
+            };
             app.SendStart();
             return app;
         }

@@ -31,7 +31,7 @@ File.WriteAllText(certFile, made.ExportCertificatePem());
 
 var listener = new TcpListener(IPAddress.Loopback, port);
 listener.Start();
-Console.WriteLine($"listening on 127.0.0.1:{port}");
+Console.WriteLine($"listening on {listener.LocalEndpoint}");
 while (true)
 {
     var client = await listener.AcceptTcpClientAsync();

@@ -1,0 +1,189 @@
+// One test a job, each driven from the app's own pages as the app joins them.
+using System;
+using System.IO;
+using System.Linq;
+using ELBETOR;
+using ELBETOR.thinge;
+using ELBETOR.VALVOTEC;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+using static IWQG.Tests.Harness;
+
+namespace IWQG.Tests
+{
+    public class JobTests
+    {
+        [Fact]
+        public void SampleInMeqIsAssessed()
+        {
+            var report = Assess(Fresh());
+            string Text(string name) => report.Get<Label>(name).Text;
+            Assert.Equal(("1280", "2", "acceeptable"), (Text("mtds"), Text("mec"), Text("errortds")));
+            Assert.Equal(("0", "Error is acceeptable", "acceeptable"), (Text("reib"), Text("errorib"), Text("errorph")));
+            Assert.Equal("Very Hard Water", Text("errorth"));
+            Assert.Equal(("2 (meq/l)1/2", "2.39 (meq/l)1/2", "1 meql+1"), (Text("resar"), Text("resara"), Text("rersc")));
+            Assert.Equal(("4 meql+1", "58.33%", "0.5 meql+1", "62.5 meq/l"), (Text("reps"), Text("repi"), Text("rekr"), Text("remh")));
+            Assert.Equal(("100", "62.86"), (Text("rebarley"), Text("rebeas")));
+        }
+
+        [Fact]
+        public void SampleInPpmIsConvertedToMeq()
+        {
+            int mark = Mark();
+            var report = Assess(Fresh(), "Aswan S2 Farm 0 0 92 0 60.12 0 60.75 0 0 0 1280 7.2", 1);
+            Assert.True(Said(mark, "Alert: warning: Items units will be converted"));
+            Assert.Equal("2 (meq/l)1/2", report.Get<Label>("resar").Text);
+        }
+
+        [Fact]
+        public void ReportIsSharedMailedAndPrinted()
+        {
+            Preferences.Set("emailuserkey", "farmer@example.com");
+            var report = Assess(Fresh());
+            int mark = Mark();
+            report.Click("shareapp");
+            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "enunwater.txt");
+            Assert.True(Said(mark, "Share: " + path));
+            Assert.Contains("Sodium Adsorption Ratio(SAR) : 2 (meq/l)1/2", File.ReadAllText(path));
+            report.Click("shareemail");
+            Until(() => report.Get<Label>("titlewarn").Text == "Go to your mail", "mail sent");
+            report.Click("shareprint");
+            Until(() => Said(mark, "Browser: http://briberen.net/app/android_app1/share_data/ui_print.php?backup=Date%20time"), "print opened");
+        }
+
+        [Fact]
+        public void UnitsAreConvertedBothWays()
+        {
+            var main = Fresh();
+            Top(main).Click("conver");
+            Top(main).Click("seemh");
+            Assert.IsType<Listconv>(Top(main));
+            Top(main).Tap("listconvselected", 27);
+            Until(() => Top(main) is conversionunit page && page.Get<Button>("seemh").Text == "Na", "sodium chosen");
+            var convert = Top(main);
+            Assert.Equal(2, convert.Navigation.NavigationStack.Count);
+            convert.Fill("enterppm entermeq", "100 2");
+            convert.Click("resultppm");
+            convert.Click("resultmeq");
+            Assert.Equal(("4.35", "44.58"), (convert.Get<Label>("reoutputppm").Text, convert.Get<Label>("reoutputmeq").Text));
+        }
+
+        [Fact]
+        public void BackupRefillsTheSample()
+        {
+            Preferences.Set("emailuserkey", "backup@example.com");
+            var main = Fresh();
+            var home = Top(main);
+            Assess(main, "Luxor S3 Farm 0 0 92 0 60.12 0 60.75 0 0 0 1280 7.2", 1);
+            home.Click("buttonbackup");
+            var list = home.Get<ListView>("listgetdata");
+            Until(() =>
+            {
+                home.Click("getbackup");
+                Until(() => !home.Get<View>("popupalertloding").IsVisible, "backup fetched");
+                return list.ItemsSource != null;
+            }, "backup listed");
+            var sample = list.ItemsSource.Cast<RegEntity>().Single();
+            Assert.Equal(("Luxor", "S3"), (sample.city, sample.name_of_file));
+            home.Fill("city na", "x x");
+            home.Tap("listgetdata", 0);
+            Until(() => home.Get<Entry>("city").Text == "Luxor", "sample refilled by tap");
+            Assert.Equal("92", home.Get<Entry>("na").Text);
+            home.Fill("city entercodeshare", "x " + sample.codeshare);
+            home.Click("searchcodeshare");
+            Until(() => home.Get<Entry>("city").Text == "Luxor", "sample refilled by code");
+        }
+
+        [Fact]
+        public void FieldsClearAndPromptsRememberTheirAnswer()
+        {
+            Preferences.Set("Terms", "");
+            Preferences.Set("emailuserkey", "");
+            Preferences.Set("dontshow", "false");
+            var home = Top(Fresh());
+            Assert.True(home.Get<View>("popupalertprivacypolicy").IsVisible);
+            Assert.True(home.Get<View>("popupalertLoginView").IsVisible);
+            home.Click("closeterms");
+            home.Get<CheckBox>("checkdontshow").IsChecked = true;
+            home.Click("nogotologin");
+            home.Fill("city k tds", "Aswan 1 500");
+            home.Click("removes");
+            Assert.Equal(("Aswan", "", ""), (home.Get<Entry>("city").Text, home.Get<Entry>("k").Text, home.Get<Entry>("tds").Text));
+            home = Top(Fresh());
+            Assert.False(home.Get<View>("popupalertprivacypolicy").IsVisible);
+            Assert.False(home.Get<View>("popupalertLoginView").IsVisible);
+        }
+
+        [Fact]
+        public void UserLogsInSwitchesAndLogsOut()
+        {
+            Preferences.Set("emailuserkey", "");
+            var main = Fresh();
+            var home = Top(main);
+            home.Click("buttonlogin");
+            Top(main).Click("login");
+            var login = Top(main);
+            login.Fill("enteremail enterpassword", "farmer@example.com water123");
+            login.Click("butcheck");
+            Until(() => login.Get<Label>("labelwarn").Text == "You have successfully logged in", "logged in");
+            Assert.Equal("farmer@example.com", Preferences.Get("emailuserkey", ""));
+            home.Click("buttonlogin");
+            var account = Top(main);
+            Assert.False(account.Get<Button>("login").IsVisible);
+            account.Click("switchaccount");
+            Assert.IsType<loginandswitch>(Top(main));
+            account.Click("logout");
+            Assert.Equal(("", "false"), (Preferences.Get("emailuserkey", ""), Preferences.Get("dontshow", "")));
+            Assert.True(Top(main).Get<Button>("login").IsVisible);
+        }
+
+        [Fact]
+        public void SettingsAreAppliedAndRemembered()
+        {
+            Preferences.Set("switchthemechange", "Light");
+            var main = Fresh();
+            main.NavigateFromMenu((int)MenuItemType.Settings);
+            int mark = Mark();
+            Top(main).Get<Switch>("switchtheme").IsToggled = true;
+            Top(main).Get<Switch>("onnotification").IsToggled = false;
+            Assert.Equal(ThemeManager.Themes.Dark, ThemeManager.CurrentTheme());
+            Assert.True(Said(mark, "Theme: Dark"));
+            main.NavigateFromMenu((int)MenuItemType.Settings);
+            Assert.True(Top(main).Get<Switch>("switchtheme").IsToggled);
+            Assert.False(Top(main).Get<Switch>("onnotification").IsToggled);
+            Top(main).Get<Switch>("switchtheme").IsToggled = false;
+            Assert.Equal(ThemeManager.Themes.Light, ThemeManager.CurrentTheme());
+        }
+
+        [Fact]
+        public void NotificationsAreFetchedListedAndOpened()
+        {
+            var main = Fresh();
+            Until(() =>
+            {
+                main.NavigateFromMenu((int)MenuItemType.pagenotification);
+                return Top(main).Get<ListView>("listnotificationdata").ItemsSource.Cast<object>().Count() == 2;
+            }, "notifications listed");
+            Assert.True(Said(0, "Notification: New crop table: Yield figures for 26 crops are in the report."));
+            int mark = Mark();
+            Top(main).Tap("listnotificationdata", 1);
+            Top(main).Tap("listnotificationdata", 0);
+            Until(() => Said(mark, "Browser: http://appservice.example/news/1"), "notice opened");
+            Assert.Single(Output.Substring(mark).Split('\n'), line => line.StartsWith("Browser:"));
+        }
+
+        [Fact]
+        public void MenuReachesEveryPage()
+        {
+            var main = Fresh();
+            var menu = (ListView)((ContentPage)main.Flyout).Content;
+            var types = new[] { typeof(HomeApp), typeof(howtouse), typeof(Settings), typeof(pagenotification), typeof(SocialMedia), typeof(References) };
+            foreach (var item in menu.ItemsSource.Cast<HomeMenuItem>().Reverse())
+            {
+                menu.SelectedItem = item;
+                Assert.IsType(types[(int)item.Id], Top(main));
+            }
+        }
+    }
+}
