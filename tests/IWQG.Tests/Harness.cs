@@ -43,6 +43,8 @@ namespace IWQG.Tests
 
         public static T Get<T>(this Page page, string name) => page.FindByName<T>(name);
 
+        public static string Text(this Page page, string label) => page.Get<Label>(label).Text;
+
         public static void Click(this Page page, string name)
         {
             if (page.FindByName<object>(name) is ToolbarItem item)

@@ -18,13 +18,12 @@ namespace IWQG.Tests
         public void SampleInMeqIsAssessed()
         {
             var report = Assess(Fresh());
-            string Text(string name) => report.Get<Label>(name).Text;
-            Assert.Equal(("1280", "2", "acceeptable"), (Text("mtds"), Text("mec"), Text("errortds")));
-            Assert.Equal(("0", "Error is acceeptable", "acceeptable"), (Text("reib"), Text("errorib"), Text("errorph")));
-            Assert.Equal("Very Hard Water", Text("errorth"));
-            Assert.Equal(("2 (meq/l)1/2", "2.39 (meq/l)1/2", "1 meql+1"), (Text("resar"), Text("resara"), Text("rersc")));
-            Assert.Equal(("4 meql+1", "58.33%", "0.5 meql+1", "62.5 meq/l"), (Text("reps"), Text("repi"), Text("rekr"), Text("remh")));
-            Assert.Equal(("100", "62.86"), (Text("rebarley"), Text("rebeas")));
+            Assert.Equal(("1280", "2", "acceeptable"), (report.Text("mtds"), report.Text("mec"), report.Text("errortds")));
+            Assert.Equal(("0", "Error is acceeptable", "acceeptable"), (report.Text("reib"), report.Text("errorib"), report.Text("errorph")));
+            Assert.Equal("Very Hard Water", report.Text("errorth"));
+            Assert.Equal(("2 (meq/l)1/2", "2.39 (meq/l)1/2", "1 meql+1"), (report.Text("resar"), report.Text("resara"), report.Text("rersc")));
+            Assert.Equal(("4 meql+1", "58.33%", "0.5 meql+1", "62.5 meq/l"), (report.Text("reps"), report.Text("repi"), report.Text("rekr"), report.Text("remh")));
+            Assert.Equal(("100", "62.86"), (report.Text("rebarley"), report.Text("rebeas")));
         }
 
         [Fact]
@@ -33,7 +32,7 @@ namespace IWQG.Tests
             int mark = Mark();
             var report = Assess(Fresh(), "Aswan S2 Farm 0 0 92 0 60.12 0 60.75 0 0 0 1280 7.2", 1);
             Assert.True(Said(mark, "Alert: warning: Items units will be converted"));
-            Assert.Equal("2 (meq/l)1/2", report.Get<Label>("resar").Text);
+            Assert.Equal("2 (meq/l)1/2", report.Text("resar"));
         }
 
         [Fact]
@@ -47,7 +46,7 @@ namespace IWQG.Tests
             Assert.True(Said(mark, "Share: " + path));
             Assert.Contains("Sodium Adsorption Ratio(SAR) : 2 (meq/l)1/2", File.ReadAllText(path));
             report.Click("shareemail");
-            Until(() => report.Get<Label>("titlewarn").Text == "Go to your mail", "mail sent");
+            Until(() => report.Text("titlewarn") == "Go to your mail", "mail sent");
             report.Click("shareprint");
             Until(() => Said(mark, "Browser: http://briberen.net/app/android_app1/share_data/ui_print.php?backup=Date%20time"), "print opened");
         }
@@ -66,7 +65,7 @@ namespace IWQG.Tests
             convert.Fill("enterppm entermeq", "100 2");
             convert.Click("resultppm");
             convert.Click("resultmeq");
-            Assert.Equal(("4.35", "44.58"), (convert.Get<Label>("reoutputppm").Text, convert.Get<Label>("reoutputmeq").Text));
+            Assert.Equal(("4.35", "44.58"), (convert.Text("reoutputppm"), convert.Text("reoutputmeq")));
         }
 
         [Fact]
@@ -126,7 +125,7 @@ namespace IWQG.Tests
             var login = Top(main);
             login.Fill("enteremail enterpassword", "farmer@example.com water123");
             login.Click("butcheck");
-            Until(() => login.Get<Label>("labelwarn").Text == "You have successfully logged in", "logged in");
+            Until(() => login.Text("labelwarn") == "You have successfully logged in", "logged in");
             Assert.Equal("farmer@example.com", Preferences.Get("emailuserkey", ""));
             home.Click("buttonlogin");
             var account = Top(main);

@@ -13,33 +13,31 @@ namespace IWQG.Tests
         static Selection Report(double tds = 1280, double ec = 2, double ph = 7.2, double ca = 3, double mg = 5, double cl = 3, double npuc = 0) =>
             new Selection("2026-12-25", "Aswan", "S1", "Farm", null, "N", null, "E", "River", 0.5, 9, 4, 0, ca, 1, mg, cl, 0.5, 0, tds, ec, 0, 0, 0, 0, npuc, 0, ph, 0);
 
-        static string Text(Page page, string name) => page.Get<Label>(name).Text;
-
         [Fact]
         public void ReportBandsHoldAtTheirEdges()
         {
-            Assert.Equal("acceeptable", Text(Report(tds: 2000), "errortds"));
-            Assert.Equal("not acceeptable", Text(Report(tds: 2000.5), "errortds"));
-            Assert.Equal("acceeptable", Text(Report(ph: 6.5), "errorph"));
-            Assert.Equal("not acceeptable", Text(Report(ph: 8.6), "errorph"));
+            Assert.Equal("acceeptable", Report(tds: 2000).Text("errortds"));
+            Assert.Equal("not acceeptable", Report(tds: 2000.5).Text("errortds"));
+            Assert.Equal("acceeptable", Report(ph: 6.5).Text("errorph"));
+            Assert.Equal("not acceeptable", Report(ph: 8.6).Text("errorph"));
             var unbalanced = Report(cl: 1);
-            Assert.Equal(("8.33", "Error is not acceeptable"), (Text(unbalanced, "reib"), Text(unbalanced, "errorib")));
+            Assert.Equal(("8.33", "Error is not acceeptable"), (unbalanced.Text("reib"), unbalanced.Text("errorib")));
         }
 
         [Fact]
         public void HardnessBandsFollowTheUnit()
         {
-            Assert.Equal("Hard Water", Text(Report(ca: 2, mg: 1), "errorth"));
-            Assert.Equal("Soft Water", Text(Report(ca: 2, mg: 1, npuc: 1), "errorth"));
-            Assert.Equal("Moderatelty Hard Water", Text(Report(ca: 20, mg: 5, npuc: 1), "errorth"));
+            Assert.Equal("Hard Water", Report(ca: 2, mg: 1).Text("errorth"));
+            Assert.Equal("Soft Water", Report(ca: 2, mg: 1, npuc: 1).Text("errorth"));
+            Assert.Equal("Moderatelty Hard Water", Report(ca: 20, mg: 5, npuc: 1).Text("errorth"));
         }
 
         [Fact]
         public void CropYieldIsClampedToNoneAndFull()
         {
             var salty = Report(ec: 20);
-            Assert.Equal(("0", "0"), (Text(salty, "rebarley"), Text(salty, "respinach")));
-            Assert.Equal("100", Text(Report(ec: 0), "rebeas"));
+            Assert.Equal(("0", "0"), (salty.Text("rebarley"), salty.Text("respinach")));
+            Assert.Equal("100", Report(ec: 0).Text("rebeas"));
         }
 
         [Fact]
@@ -50,7 +48,7 @@ namespace IWQG.Tests
                 var main = Fresh();
                 Top(main).Get<Picker>("ptds").SelectedIndex = unit;
                 var report = Assess(main, Sample.Replace(" 1280 ", " " + entry + " "));
-                Assert.Equal((tds, ec), (Text(report, "mtds"), Text(report, "mec")));
+                Assert.Equal((tds, ec), (report.Text("mtds"), report.Text("mec")));
             }
         }
 
@@ -90,7 +88,7 @@ namespace IWQG.Tests
             var login = new loginandswitch();
             login.Fill("enteremail enterpassword", "farmer@example.com wrong");
             login.Click("butcheck");
-            Until(() => login.Get<Label>("labelwarn").Text == "Email or password is incorrect", "refused");
+            Until(() => login.Text("labelwarn") == "Email or password is incorrect", "refused");
             Assert.Equal("", Preferences.Get("emailuserkey", "x"));
         }
 
@@ -102,7 +100,7 @@ namespace IWQG.Tests
             var report = Assess(main);
             report.Click("shareemail");
             Until(() => Top(main) is logemail, "login asked");
-            Assert.Equal("to login, again click", Text(report, "titlewarn"));
+            Assert.Equal("to login, again click", report.Text("titlewarn"));
         }
     }
 }
