@@ -14,6 +14,7 @@ namespace ELBETOR.VALVOTEC
 {
 	public partial class HomeApp : ContentPage
 	{
+       bool backuptapwired;
        public async Task getandsend()
        {
             HttpClient http = new HttpClient();
@@ -64,14 +65,14 @@ namespace ELBETOR.VALVOTEC
                         saveitem.codeshare = valuedata.codeshare;
                         
                         App.Database.SaveItem(saveitem);
-                        
-                        fornumber = fornumber + 1;
                     } 
+                    fornumber = fornumber + 1;
                 } while (fornumber <= numbergtable);
                 
             listgetdata.ItemsSource  = null;
             listgetdata.ItemsSource  = App.Database.GetItems();
             
+            if (!backuptapwired)
             listgetdata.ItemTapped += async (sender, e) =>
             {
                 popupalertloding.IsVisible = true;
@@ -88,6 +89,7 @@ namespace ELBETOR.VALVOTEC
                 ToolbarItems.Add(buttonbackup);
                 ToolbarItems.Add(buttonlogin);
             };
+            backuptapwired = true;
             
             popupalertgetbackupview.IsVisible = true;
             

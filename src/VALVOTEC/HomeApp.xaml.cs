@@ -9,6 +9,7 @@
  * at submit time.
  */
 using System;
+using System.Globalization;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -46,8 +47,8 @@ namespace ELBETOR.VALVOTEC
         public string logip;
         public string latip;
         /// <summary>
-        /// Read once in the constructor, so the backup failure message reflects connectivity when
-        /// the page was created, not when the request failed.
+        /// Read in the constructor and again when a backup request fails, so the failure message
+        /// reflects connectivity at that moment.
         /// </summary>
         public Xamarin.Essentials.NetworkAccess current;
         /// <summary>
@@ -61,14 +62,13 @@ namespace ELBETOR.VALVOTEC
             //timer color
             string[] arraycolor = { "#ff0000", "#ffa500", "#ffff00", "#008000", "#00ffff" };
 
-            // Next(1, 5) returns 1 to 4, so the color is picked from the last four entries of
-            // arraycolor.
+            // Next(0, 5) returns 0 to 4, so the color is picked from any entry of arraycolor.
             Random generatorrandomcolor = new Random();
             // Starting the timer before InitializeComponent works because its first tick comes two
             // seconds later, after lodingdata exists.
             Device.StartTimer(TimeSpan.FromSeconds(2), () =>
             {
-                lodingdata.Color = Color.FromHex(arraycolor[generatorrandomcolor.Next(1, 5)]);
+                lodingdata.Color = Color.FromHex(arraycolor[generatorrandomcolor.Next(0, 5)]);
                 return shouldRepeat;
             });
 
@@ -169,8 +169,9 @@ namespace ELBETOR.VALVOTEC
                 catch (Exception ec)
                 {
                     // Any exception hides the overlay; the message depends on the connectivity
-                    // value captured at construction.
+                    // at the time of the failure.
                     popupalertloding.IsVisible = false;
+                    current = Xamarin.Essentials.Connectivity.NetworkAccess;
                     if (current == Xamarin.Essentials.NetworkAccess.Internet)
                     {
                         await DisplayAlert("failed", "try to again", "ok");
@@ -274,9 +275,9 @@ namespace ELBETOR.VALVOTEC
 
 
             double nk = 0;
-            // These locals are captured by the assessment handler, so they keep their values
-            // between clicks; an optional field left empty reuses the number parsed on an earlier
-            // click.
+            // These locals are captured by the assessment handler; each click clears the optional
+            // readings and the coordinates first, so a field left empty is not read from an
+            // earlier click.
             double nhco3 = 0;
             double nna = 0;
             double nco3 = 0;
@@ -301,96 +302,97 @@ namespace ELBETOR.VALVOTEC
             string loc = null;
             string logi = null;
             string lati = null;
-            // Built once at construction from dateen's date at that moment, giving for example
-            // "2024-3-7" with no zero padding; every submission reuses this string.
-            string datatime = dateen.Date.Year.ToString() + "-" + dateen.Date.Month.ToString() + "-" + dateen.Date.Day.ToString();
             //=================================================================
             //=================================================================
             assement.Clicked += async (sender, e) =>
             {
+                // Built at each submission from dateen's chosen date, giving for example
+                // "2024-3-7" with no zero padding.
+                string datatime = dateen.Date.Year.ToString() + "-" + dateen.Date.Month.ToString() + "-" + dateen.Date.Day.ToString();
 
                 // Required entries are city, file name, location, the ten ions, TDS and pH; cod,
                 // bod5, ecoil, coliform and alkaline may be empty.
                 if (city.Text != null && name_of_file.Text != null && location.Text != null && k.Text != null && hco3.Text != null && na.Text != null && co3.Text != null && ca.Text != null && so4.Text != null && mg.Text != null && cl.Text != null && b.Text != null && no3.Text != null && tds.Text != null && ph.Text != null && city.Text != "" && name_of_file.Text != "" && location.Text != "" && k.Text != "" && hco3.Text != "" && na.Text != "" && co3.Text != "" && ca.Text != "" && so4.Text != "" && mg.Text != "" && cl.Text != "" && b.Text != "" && no3.Text != "" && tds.Text != "" && ph.Text != "")
                 {
-
+                    ncod = nbod5 = necoil = ncoliform = nalkaline = 0;
+                    logi = lati = null;
 
                     if (k.Text != "")
                     {
-                        nk = Convert.ToDouble(k.Text);
+                        nk = Convert.ToDouble(k.Text, CultureInfo.InvariantCulture);
                     }
                     if (hco3.Text != "")
                     {
-                        nhco3 = Convert.ToDouble(hco3.Text);
+                        nhco3 = Convert.ToDouble(hco3.Text, CultureInfo.InvariantCulture);
                     }
                     if (na.Text != "")
                     {
-                        nna = Convert.ToDouble(na.Text);
+                        nna = Convert.ToDouble(na.Text, CultureInfo.InvariantCulture);
                     }
 
                     if (co3.Text != "")
                     {
-                        nco3 = Convert.ToDouble(co3.Text);
+                        nco3 = Convert.ToDouble(co3.Text, CultureInfo.InvariantCulture);
                     }
                     if (ca.Text != "")
                     {
-                        nca = Convert.ToDouble(ca.Text);
+                        nca = Convert.ToDouble(ca.Text, CultureInfo.InvariantCulture);
                     }
 
                     if (so4.Text != "")
                     {
-                        nso4 = Convert.ToDouble(so4.Text);
+                        nso4 = Convert.ToDouble(so4.Text, CultureInfo.InvariantCulture);
                     }
 
                     if (mg.Text != "")
                     {
-                        nmg = Convert.ToDouble(mg.Text);
+                        nmg = Convert.ToDouble(mg.Text, CultureInfo.InvariantCulture);
                     }
                     if (cl.Text != "")
                     {
-                        ncl = Convert.ToDouble(cl.Text);
+                        ncl = Convert.ToDouble(cl.Text, CultureInfo.InvariantCulture);
                     }
                     if (b.Text != "")
                     {
-                        nb = Convert.ToDouble(b.Text);
+                        nb = Convert.ToDouble(b.Text, CultureInfo.InvariantCulture);
                     }
                     if (no3.Text != "")
                     {
-                        nno3 = Convert.ToDouble(no3.Text);
+                        nno3 = Convert.ToDouble(no3.Text, CultureInfo.InvariantCulture);
                     }
                     // The same TDS entry feeds both ftds and fec; the ptds picker below decides
                     // which of them gets converted.
                     if (tds.Text != "")
                     {
-                        ftds = Convert.ToDouble(tds.Text);
+                        ftds = Convert.ToDouble(tds.Text, CultureInfo.InvariantCulture);
                     }
                     if (tds.Text != "")
                     {
-                        fec = Convert.ToDouble(tds.Text);
+                        fec = Convert.ToDouble(tds.Text, CultureInfo.InvariantCulture);
                     }
                     if (cod.Text != "")
                     {
-                        ncod = Convert.ToDouble(cod.Text);
+                        ncod = Convert.ToDouble(cod.Text, CultureInfo.InvariantCulture);
                     }
                     if (bod5.Text != "")
                     {
-                        nbod5 = Convert.ToDouble(bod5.Text);
+                        nbod5 = Convert.ToDouble(bod5.Text, CultureInfo.InvariantCulture);
                     }
                     if (ecoil.Text != "")
                     {
-                        necoil = Convert.ToDouble(ecoil.Text);
+                        necoil = Convert.ToDouble(ecoil.Text, CultureInfo.InvariantCulture);
                     }
                     if (coliform.Text != "")
                     {
-                        ncoliform = Convert.ToDouble(coliform.Text);
+                        ncoliform = Convert.ToDouble(coliform.Text, CultureInfo.InvariantCulture);
                     }
                     if (alkaline.Text != "")
                     {
-                        nalkaline = Convert.ToDouble(alkaline.Text);
+                        nalkaline = Convert.ToDouble(alkaline.Text, CultureInfo.InvariantCulture);
                     }
                     if (ph.Text != "")
                     {
-                        nph = Convert.ToDouble(ph.Text);
+                        nph = Convert.ToDouble(ph.Text, CultureInfo.InvariantCulture);
                     }
                     if (city.Text != "")
                     {
@@ -411,9 +413,9 @@ namespace ELBETOR.VALVOTEC
                         // locp copies the location only when coordinates are enabled.
                         locp = loc;
 
-                        // The typed coordinates are copied only when this condition holds;
-                        // otherwise logi and lati keep whatever they held before.
-                        if (relongi.Text != "" && relati.Text != "" && nplat == "E" || (nplat == "W" && nplog == "N" || nplog == "S"))
+                        // The typed coordinates are copied only when both are filled in; otherwise
+                        // logi and lati stay empty.
+                        if (relongi.Text != "" && relati.Text != "" && (nplat == "E" || (nplat == "W" && nplog == "N" || nplog == "S")))
                         {
                             logi = relongi.Text;
                             lati = relati.Text;

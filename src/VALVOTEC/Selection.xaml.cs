@@ -37,17 +37,17 @@ namespace ELBETOR.VALVOTEC
         public Selection(string datatime, string city, string name_file, string loc, string logi, string nplog, string lati, string nplat, string sowps, double nk, double nhco3, double nna, double nco3, double nca, double nso4, double nmg, double ncl, double nb, double nno3, double ntds, double nec, double ncod, double nbod5, double necoil, double ncoliform, double npuc, double nalkaline, double nph, double npsw)
         {
             InitializeComponent();
-            // Random.Next(1, 5) returns 1 to 4, so the timer picks from indices 1 through 4 of
-            // this array.
+            // Random.Next(0, 5) returns 0 to 4, so the timer picks from every index of this
+            // array.
             string[] arraycolor = { "#FFFF0000", "#ffa500", "#ffff00", "#008000", "#00ffff" };
             Random generatorrandomcolor = new Random();
             Device.StartTimer(TimeSpan.FromSeconds(2), () =>
             {
-                emailloding.Color = Xamarin.Forms.Color.FromHex(arraycolor[generatorrandomcolor.Next(1, 5)]);
+                emailloding.Color = Xamarin.Forms.Color.FromHex(arraycolor[generatorrandomcolor.Next(0, 5)]);
                 return shouldRepeat;
             });
-            // The saved email is read once, at construction. A login made after the page opens is
-            // not seen until the page is created again.
+            // The saved email is read at construction and again on each email tap, so a login
+            // made after the page opens is seen.
             string sendemailuser = Xamarin.Essentials.Preferences.Get("emailuserkey", "");
             // Roun only affects what is shown. Each range check below tests the raw value.
             mtds.Text = Roun(ntds).ToString();
@@ -173,15 +173,15 @@ namespace ELBETOR.VALVOTEC
             {
                 errorth.Text = "Soft Water";
             }
-            else if (60.01 <= r && r <= 120)
+            else if (60 < r && r <= 120)
             {
                 errorth.Text = "Moderatelty Hard Water";
             }
-            else if (120.01 <= r && r <= 180)
+            else if (120 < r && r <= 180)
             {
                 errorth.Text = "Hard Water";
             }
-            else if (r > 180.01)
+            else if (r > 180)
             {
                 errorth.Text = "Very Hard Water";
             }
@@ -197,8 +197,8 @@ namespace ELBETOR.VALVOTEC
             // Carbonate plus bicarbonate, minus Ca plus Mg. A negative result is shown as is.
             double T6 = (nco3 + nhco3) - (nca + nmg);
             rersc.Text = (Roun(T6).ToString() + " meql+1").ToString();
-            // Chloride plus the square root of sulfate.
-            double T7 = ncl + sqrn(nso4);
+            // Chloride plus half the sulfate.
+            double T7 = ncl + nso4 / 2;
             reps.Text = (Roun(T7).ToString() + " meql+1").ToString();
             // For example, Na 4, HCO3 9, Ca 3 and Mg 5 give (4 + 3) * 100 / 12 = 58.33%.
             double T8 = ((nna + sqrn(nhco3)) * 100 / (nca + nmg + nna));
@@ -209,7 +209,7 @@ namespace ELBETOR.VALVOTEC
             rekr.Text = (Roun(T9).ToString() + " meql+1").ToString();
             // For example, Ca 3 and Mg 5 give 5 / 8 * 100 = 62.5.
             double T10 = (nmg / (nca + nmg)) * 100;
-            remh.Text = (Roun(T10).ToString() + " meq/l").ToString();
+            remh.Text = (Roun(T10).ToString() + "%").ToString();
             // The row order is the index that PE, Sa and Sb use below. Nac is the EC at which
             // yield starts to fall, and Nbc is the percent lost per unit of EC above it. This list
             // must be filled before any PE call.
@@ -293,6 +293,7 @@ namespace ELBETOR.VALVOTEC
                 // The indicator starts on each tap. The success path hides it, while the other
                 // paths stop it.
                 emailloding.IsRunning = true;
+                sendemailuser = Xamarin.Essentials.Preferences.Get("emailuserkey", "");
                 try
                 {
                     // With no saved email, the user is sent to the login page instead of posting

@@ -30,7 +30,6 @@ namespace ELBETOR.VALVOTEC
             Preferences.Get("emailuserkey", "");
 
             InitializeComponent();
-            current = Connectivity.NetworkAccess;
             if (ThemeManager.CurrentTheme() == ThemeManager.Themes.Dark)
                 imageshowandhidepassword.Source = "Whiteshowpassword.png";
             else
@@ -39,9 +38,8 @@ namespace ELBETOR.VALVOTEC
                  Random generatorrandomcolor = new Random();
                  Device.StartTimer(TimeSpan.FromSeconds(2), () =>
                  {
-                     // Next(1,5) yields an index from 1 to 4, so each tick picks one of the last
-                     // four colours.
-                     loginloding.Color = Color.FromHex(arraycolor[generatorrandomcolor.Next(1,5)]);
+                     // Next(0,5) yields an index from 0 to 4, so each tick picks any of the colours.
+                     loginloding.Color = Color.FromHex(arraycolor[generatorrandomcolor.Next(0,5)]);
                      return shouldRepeat;
                  });
             // The click handler captures this client and address, so every click uses the same
@@ -82,8 +80,9 @@ namespace ELBETOR.VALVOTEC
                 catch(Exception f)
                 {
                     loginloding.IsRunning = false;
-                    // Chooses between an inline message and a modal alert based on the stored
-                    // network access value.
+                    // Chooses between an inline message and a modal alert based on the network
+                    // access at the time of the failure.
+                    current = Connectivity.NetworkAccess;
                     if (current == NetworkAccess.Internet)
                     {
                         labelwarn.Text = "failed, try to again";

@@ -45,7 +45,7 @@ namespace ELBETOR.thinge
             new Databaseconv{ Id="Mg", Mg=0.08229, Meq=12.15,Sequence=24 },
             new Databaseconv{ Id="Mn2", Mg=0.0364, Meq=27.47,Sequence=25 },
             new Databaseconv{ Id="Mn4", Mg=0.07281, Meq=13.73,Sequence=26 },
-            new Databaseconv{ Id="Na", Mg=0.0435, Meq=22.29,Sequence=27 },
+            new Databaseconv{ Id="Na", Mg=0.0435, Meq=22.99,Sequence=27 },
             new Databaseconv{ Id="NH4", Mg=0.05544, Meq=18.04,Sequence=28 },
             new Databaseconv{ Id="NO2", Mg=0.02174, Meq=46.01,Sequence=29 },
             new Databaseconv{ Id="NO3", Mg=0.01613, Meq=62.0,Sequence=30 },
@@ -53,7 +53,7 @@ namespace ELBETOR.thinge
             new Databaseconv{ Id="Pb2", Mg=0.009653, Meq=103.6,Sequence=32 },
             new Databaseconv{ Id="PO4", Mg=0.02082, Meq=48.03,Sequence=33 },
             new Databaseconv{ Id="S", Mg=0.06238, Meq=16.03,Sequence=34 },
-            new Databaseconv{ Id="SO4", Mg=0.02062, Meq=48.03,Sequence=35 },
+            new Databaseconv{ Id="SO4", Mg=0.02082, Meq=48.03,Sequence=35 },
             new Databaseconv{ Id="Sr", Mg=0.02283, Meq=43.81,Sequence=36 },
             new Databaseconv{ Id="Zn", Mg=0.03059, Meq=32.69,Sequence=37 },
             };

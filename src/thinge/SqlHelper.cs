@@ -45,12 +45,12 @@ namespace ELBETOR.thinge
         }
         public string select(string codeshare)
         {
-            SQLiteConnection localdatabase = new SQLiteConnection(database.DatabasePath);
+            using SQLiteConnection localdatabase = new SQLiteConnection(database.DatabasePath);
             var sts = localdatabase.Query<RegEntity>("SELECT * FROM RegEntity WHERE codeshare = ?", codeshare);
             string localdata = "";
             foreach (var reg in sts)
             {
-                localdata += reg.codeshare;
+                localdata = reg.codeshare;
             }
             return localdata;
         }
@@ -61,7 +61,8 @@ namespace ELBETOR.thinge
             lock (locker)
             {
                 if (item.codeshare == searcharr)
-                { //Update Item
+                { //Update Item, the stored row when the item has no ID
+                    if (item.ID == 0) item.ID = database.Table<RegEntity>().First(x => x.codeshare == item.codeshare).ID;
                     database.Update(item);
                     return item.ID;
                     

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -32,7 +33,7 @@ namespace ELBETOR.thinge
             }
         }
 
-        public async void getnotificationdata(string type)
+        public async Task getnotificationdata(string type)
         {
             notificationManager = DependencyService.Get<INotificationManager>();
             var operationnotification = Preferences.Get("operationnotification", "");

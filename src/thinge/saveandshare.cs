@@ -20,7 +20,7 @@ namespace ELBETOR.thinge
             
             var httpClient = new HttpClient();
 
-            Uri uri = new Uri(String.Format("http://appservice.example/app/android_app1/save_get_data/save_data.php", string.Empty));
+            Uri uri = new Uri(String.Format("https://appservice.example/app/android_app1/save_get_data/save_data.php", string.Empty));
 
             var content = new StringContent(JsonConvert.SerializeObject(new Indatasave
             {

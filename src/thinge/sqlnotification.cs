@@ -1,8 +1,8 @@
 /*
  * Keeps received notices in a SQLite table inside the app's local storage folder. The constructor
  * opens one shared connection and creates the table. Reads, saves and deletes then go through that
- * connection inside a lock, while select opens its own connection to the same file. SaveItem calls
- * select first to choose between updating and inserting.
+ * connection inside a lock, while select opens its own connection to the same file and closes it.
+ * SaveItem calls select first to choose between updating and inserting.
  */
 using PCLStorage;
 using SQLite;
@@ -62,17 +62,16 @@ namespace ELBETOR.thinge
         public string select(string Datetime)
         {
             var Datetimea = "";
-            var conn = new SQLiteConnection(notificationdatas.DatabasePath, true);
+            using var conn = new SQLiteConnection(notificationdatas.DatabasePath, true);
 
-            // Adds the Datetime of each matching row to the result: one match returns the value
-            // once, two matches return it twice in a row.
+            // Returns the Datetime once when any row matches, and an empty string when none does.
             var stockQuery = conn.Query<notificationdatabase>("SELECT * FROM notificationdatabase WHERE Datetime = ?", new Object[] {
             Datetime
             });
 
             foreach (var item in stockQuery)
             {
-                Datetimea += item.Datetime;
+                Datetimea = item.Datetime;
 
             }
             return Datetimea;
@@ -85,12 +84,13 @@ namespace ELBETOR.thinge
 
             lock (locker)
             {
-                // Example: with one stored row at "10:05", Datetimea is "10:05", so the row with
-                // item.id is updated. With two such rows, Datetimea is "10:0510:05", so a new row
-                // is inserted.
+                // Example: with one or more stored rows at "10:05", Datetimea is "10:05", so the
+                // row is updated; with none, a new row is inserted.
                 if (item.Datetime == Datetimea)
                 {
-                    // Update finds the row by the primary key id.
+                    // Update finds the row by the primary key id, taken from the stored row when
+                    // the item has none.
+                    if (item.id == 0) item.id = notificationdatas.Table<notificationdatabase>().First(x => x.Datetime == item.Datetime).id;
                     notificationdatas.Update(item);
 
                     return item.id;

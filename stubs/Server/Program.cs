@@ -21,6 +21,7 @@ using var rsa = RSA.Create(2048);
 var req = new CertificateRequest("CN=app-server.example", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 var san = new SubjectAlternativeNameBuilder();
 san.AddDnsName("app-server.example");
+san.AddDnsName("appservice.example");
 req.CertificateExtensions.Add(san.Build());
 req.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
 req.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.DigitalSignature | X509KeyUsageFlags.KeyEncipherment | X509KeyUsageFlags.KeyCertSign, true));

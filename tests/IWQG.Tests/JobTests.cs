@@ -1,7 +1,11 @@
 // One test a job, each driven from the app's own pages as the app joins them.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
 using ELBETOR;
 using ELBETOR.thinge;
 using ELBETOR.VALVOTEC;
@@ -17,14 +21,34 @@ namespace IWQG.Tests
         [Fact]
         public void SampleInMeqIsAssessed()
         {
-            var report = Assess(Fresh());
+            var main = Fresh();
+            var home = Top(main);
+            home.Get<CheckBox>("chcoord").IsChecked = true;
+            home.Fill("relongi relati cod", "31.2 29.9 600");
+            var report = Assess(main);
             Assert.Equal(("1280", "2", "acceeptable"), (report.Text("mtds"), report.Text("mec"), report.Text("errortds")));
             Assert.Equal(("0", "Error is acceeptable", "acceeptable"), (report.Text("reib"), report.Text("errorib"), report.Text("errorph")));
             Assert.Equal("Very Hard Water", report.Text("errorth"));
             Assert.Equal(("2 (meq/l)1/2", "2.39 (meq/l)1/2", "1 meql+1"), (report.Text("resar"), report.Text("resara"), report.Text("rersc")));
-            Assert.Equal(("4 meql+1", "58.33%", "0.5 meql+1", "62.5 meq/l"), (report.Text("reps"), report.Text("repi"), report.Text("rekr"), report.Text("remh")));
-            Assert.Equal(("100", "62.86"), (report.Text("rebarley"), report.Text("rebeas")));
+            Assert.Equal(("3.5 meql+1", "58.33%", "0.5 meql+1", "62.5%"), (report.Text("reps"), report.Text("repi"), report.Text("rekr"), report.Text("remh")));
+            Assert.Equal(("100", "62.86", "600 mg/l"), (report.Text("rebarley"), report.Text("rebeas"), report.Text("recod")));
+            report.Click("shareapp");
+            Assert.Contains("Longitude : 31.2\tN", File.ReadAllText(SharedFile));
+            // Sent again with the coordinates off and COD cleared, on a phone whose decimal comma
+            // makes a point a digit group.
+            main.Detail.Navigation.PopAsync();
+            home.Get<CheckBox>("chcoord").IsChecked = false;
+            home.Fill("cod", "");
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { report = Assess(main); }
+            finally { CultureInfo.CurrentCulture = culture; }
+            Assert.Equal(("0 mg/l", "acceeptable"), (report.Text("recod"), report.Text("errorph")));
+            report.Click("shareapp");
+            Assert.Contains("Longitude : \tN", File.ReadAllText(SharedFile));
         }
+
+        static string SharedFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "enunwater.txt");
 
         [Fact]
         public void SampleInPpmIsConvertedToMeq()
@@ -42,9 +66,8 @@ namespace IWQG.Tests
             var report = Assess(Fresh());
             int mark = Mark();
             report.Click("shareapp");
-            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "enunwater.txt");
-            Assert.True(Said(mark, "Share: " + path));
-            Assert.Contains("Sodium Adsorption Ratio(SAR) : 2 (meq/l)1/2", File.ReadAllText(path));
+            Assert.True(Said(mark, "Share: " + SharedFile));
+            Assert.Contains("Sodium Adsorption Ratio(SAR) : 2 (meq/l)1/2", File.ReadAllText(SharedFile));
             report.Click("shareemail");
             Until(() => report.Text("titlewarn") == "Go to your mail", "mail sent");
             report.Click("shareprint");
@@ -65,7 +88,7 @@ namespace IWQG.Tests
             convert.Fill("enterppm entermeq", "100 2");
             convert.Click("resultppm");
             convert.Click("resultmeq");
-            Assert.Equal(("4.35", "44.58"), (convert.Text("reoutputppm"), convert.Text("reoutputmeq")));
+            Assert.Equal(("4.35", "45.98"), (convert.Text("reoutputppm"), convert.Text("reoutputmeq")));
         }
 
         [Fact]
@@ -74,6 +97,7 @@ namespace IWQG.Tests
             Preferences.Set("emailuserkey", "backup@example.com");
             var main = Fresh();
             var home = Top(main);
+            home.Get<DatePicker>("dateen").Date = new DateTime(2026, 1, 5);
             Assess(main, "Luxor S3 Farm 0 0 92 0 60.12 0 60.75 0 0 0 1280 7.2", 1);
             home.Click("buttonbackup");
             var list = home.Get<ListView>("listgetdata");
@@ -84,7 +108,7 @@ namespace IWQG.Tests
                 return list.ItemsSource != null;
             }, "backup listed");
             var sample = list.ItemsSource.Cast<RegEntity>().Single();
-            Assert.Equal(("Luxor", "S3"), (sample.city, sample.name_of_file));
+            Assert.Equal(("Luxor", "S3", "2026-1-5"), (sample.city, sample.name_of_file, sample.datetime));
             home.Fill("city na", "x x");
             home.Tap("listgetdata", 0);
             Until(() => home.Get<Entry>("city").Text == "Luxor", "sample refilled by tap");
@@ -92,6 +116,20 @@ namespace IWQG.Tests
             home.Fill("city entercodeshare", "x " + sample.codeshare);
             home.Click("searchcodeshare");
             Until(() => home.Get<Entry>("city").Text == "Luxor", "sample refilled by code");
+            // Opened a second time, one tap on a sample the server no longer holds asks once.
+            home.Click("getbackup");
+            Until(() => !home.Get<View>("popupalertloding").IsVisible, "backup fetched again");
+            int mark = Mark();
+            list.ItemsSource.Cast<RegEntity>().Single().codeshare = "gonecode";
+            home.Tap("listgetdata", 0);
+            Until(() => Said(mark, "Not Found"), "gone sample told");
+            Thread.Sleep(500);
+            Assert.Single(Output.Substring(mark).Split('\n'), line => line.Contains("Not Found"));
+            // A listed code saved again updates its row.
+            ELBETOR.App.Database.SaveItem(new RegEntity { codeshare = "samecode", city = "Aswan" });
+            ELBETOR.App.Database.SaveItem(new RegEntity { codeshare = "samecode", city = "Luxor" });
+            Assert.Equal("Luxor", ELBETOR.App.Database.GetItems().Single(x => x.codeshare == "samecode").city);
+            ELBETOR.App.Database.GetConnection().DeleteAll<RegEntity>();
         }
 
         [Fact]
@@ -170,6 +208,16 @@ namespace IWQG.Tests
             Top(main).Tap("listnotificationdata", 0);
             Until(() => Said(mark, "Browser: http://appservice.example/news/1"), "notice opened");
             Assert.Single(Output.Substring(mark).Split('\n'), line => line.StartsWith("Browser:"));
+            // A notice saved again under its time updates its row.
+            var stored = ELBETOR.App.Getnotificationdata.GetItems().First();
+            ELBETOR.App.Getnotificationdata.SaveItem(new notificationdatabase { Title = "Renamed", Description = stored.Description, Url = stored.Url, Imageurl = stored.Imageurl, Datetime = stored.Datetime });
+            Assert.Equal(("Renamed", 2), (ELBETOR.App.Getnotificationdata.GetItems().Single(x => x.id == stored.id).Title, ELBETOR.App.Getnotificationdata.GetItems().Count()));
+            // A fetch whose connection fails leaves the app running.
+            var proxy = HttpClient.DefaultProxy;
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:1");
+            new getnotification("notification");
+            Thread.Sleep(1000);
+            HttpClient.DefaultProxy = proxy;
         }
 
         [Fact]

@@ -101,6 +101,9 @@ namespace IWQG.Tests
             report.Click("shareemail");
             Until(() => Top(main) is logemail, "login asked");
             Assert.Equal("to login, again click", report.Text("titlewarn"));
+            Preferences.Set("emailuserkey", "farmer@example.com");
+            report.Click("shareemail");
+            Until(() => report.Text("titlewarn") == "Go to your mail", "mailed after login");
         }
     }
 }
