@@ -46,9 +46,6 @@ namespace ELBETOR.VALVOTEC
                 emailloding.Color = Xamarin.Forms.Color.FromHex(arraycolor[generatorrandomcolor.Next(0, 5)]);
                 return shouldRepeat;
             });
-            // The saved email is read at construction and again on each email tap, so a login
-            // made after the page opens is seen.
-            string sendemailuser = Xamarin.Essentials.Preferences.Get("emailuserkey", "");
             // Roun only affects what is shown. Each range check below tests the raw value.
             mtds.Text = Roun(ntds).ToString();
             mec.Text = Roun(nec).ToString();
@@ -293,7 +290,8 @@ namespace ELBETOR.VALVOTEC
                 // The indicator starts on each tap. The success path hides it, while the other
                 // paths stop it.
                 emailloding.IsRunning = true;
-                sendemailuser = Xamarin.Essentials.Preferences.Get("emailuserkey", "");
+                // The saved email is read on each tap, so a login made after the page opens is seen.
+                string sendemailuser = Xamarin.Essentials.Preferences.Get("emailuserkey", "");
                 try
                 {
                     // With no saved email, the user is sent to the login page instead of posting
