@@ -21,53 +21,53 @@ namespace ELBETOR.VALVOTEC
             
             string emailuser = Xamarin.Essentials.Preferences.Get("emailuserkey", "");
    
-            var urialltabel = new Uri(string.Format("http://samplehost.example/app/android_app1/save_get_data/get_data_menu_backup.php?" + "typeOperation=getnumber"+ "&emailget="+ Uri.EscapeDataString(emailuser ?? ""), string.Empty));
+            var urinumber = new Uri(string.Format("http://samplehost.example/app/android_app1/save_get_data/get_data_menu_backup.php?" + "typeOperation=getnumber"+ "&emailget="+ Uri.EscapeDataString(emailuser ?? ""), string.Empty));
        
-            var gettabel = await http.GetAsync(urialltabel);
-            var allmain = gettabel.Content.ReadAsStringAsync().Result;
+            var numberresponse = await http.GetAsync(urinumber);
+            var numberjson = numberresponse.Content.ReadAsStringAsync().Result;
             
-            var dataallmain = JsonConvert.DeserializeObject<List<emailsearch>>(allmain);
+            var numberdata = JsonConvert.DeserializeObject<List<emailsearch>>(numberjson);
 
-            int numbergtable = 0;
-            foreach (var datamain in dataallmain)
+            int numberpages = 0;
+            foreach (var datamain in numberdata)
             {
-                numbergtable = datamain.number;
+                numberpages = datamain.number;
             }
             
-            var urigd = new Uri(string.Format("http://samplehost.example/app/android_app1/save_get_data/get_data_menu_backup.php?" + "typeOperation=getdata", string.Empty));
+            var uridata = new Uri(string.Format("http://samplehost.example/app/android_app1/save_get_data/get_data_menu_backup.php?" + "typeOperation=getdata", string.Empty));
             
-            int fornumber = 1;
+            int page = 1;
             
-            if(numbergtable != 0)
+            if(numberpages != 0)
             {
             do {
             
             
-            var gsd = new emailsearch(){
+            var request = new emailsearch(){
                    email = emailuser,
-                   number = numbergtable,
-                   numberlast = fornumber
+                   number = numberpages,
+                   numberlast = page
                 };
                
-            var contentsd = new StringContent(JsonConvert.SerializeObject(gsd), Encoding.UTF8, "application/json");
-            var gettran = await http.PostAsync(urigd, contentsd);
-            var mainget = gettran.Content.ReadAsStringAsync().Result;
+            var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
+            var dataresponse = await http.PostAsync(uridata, content);
+            var datajson = dataresponse.Content.ReadAsStringAsync().Result;
            
-            var dataget = JsonConvert.DeserializeObject<List<Itemsdata>>(mainget);
+            var data = JsonConvert.DeserializeObject<List<Itemsdata>>(datajson);
             
-                    foreach(Itemsdata valuedata in dataget)
+                    foreach(Itemsdata item in data)
                     {
                         thinge.RegEntity saveitem = new thinge.RegEntity();
-                        saveitem.city = valuedata.city;
-                        saveitem.name_of_file = valuedata.name_of_file;
-                        saveitem.location = valuedata.location;
-                        saveitem.datetime = valuedata.datetime;
-                        saveitem.codeshare = valuedata.codeshare;
+                        saveitem.city = item.city;
+                        saveitem.name_of_file = item.name_of_file;
+                        saveitem.location = item.location;
+                        saveitem.datetime = item.datetime;
+                        saveitem.codeshare = item.codeshare;
                         
                         App.Database.SaveItem(saveitem);
                     } 
-                    fornumber = fornumber + 1;
-                } while (fornumber <= numbergtable);
+                    page = page + 1;
+                } while (page <= numberpages);
                 
             listgetdata.ItemsSource  = null;
             listgetdata.ItemsSource  = App.Database.GetItems();
@@ -76,9 +76,9 @@ namespace ELBETOR.VALVOTEC
             listgetdata.ItemTapped += async (sender, e) =>
             {
                 popupalertloding.IsVisible = true;
-                thinge.RegEntity valuedata = e.Item as thinge.RegEntity;
+                thinge.RegEntity entity = e.Item as thinge.RegEntity;
 
-                getbackepdata(valuedata.codeshare);
+                getbackupdata(entity.codeshare);
                 
                 popupalertgetbackupview.IsVisible = false;
                 popupalertbackup.IsVisible = false;
@@ -112,20 +112,20 @@ namespace ELBETOR.VALVOTEC
  
        }
        
-       public async void  getbackepdata(string getcodesharedata)
+       public async void  getbackupdata(string codeshare)
         {
           try
             {
                HttpClient http = new HttpClient();
-               var getkd = new Uri(string.Format("http://samplehost.example/app/android_app1/save_get_data/get_code_share.php?" + "code_share=" + getcodesharedata, string.Empty));
+               var uricode = new Uri(string.Format("http://samplehost.example/app/android_app1/save_get_data/get_code_share.php?" + "code_share=" + codeshare, string.Empty));
 
-               var getrdata = await http.GetAsync(getkd);
-               var mainget  = getrdata.Content.ReadAsStringAsync().Result;
+               var response = await http.GetAsync(uricode);
+               var json  = response.Content.ReadAsStringAsync().Result;
             
-               var getdataget = JsonConvert.DeserializeObject<List<valuedata>>(mainget);
+               var data = JsonConvert.DeserializeObject<List<valuedata>>(json);
                
 
-                    foreach(valuedata getdata in getdataget)
+                    foreach(valuedata getdata in data)
                     {
                         if(getdata.gmessage == "Not Found") {
                             
@@ -323,13 +323,13 @@ namespace ELBETOR.VALVOTEC
 		public void Conv(string datatime, string city, string name_file, string loc, string logi, string nplog, string lati, string nplat, string sowps, double nk, double nhco3, double nna, double nco3, double nca, double nso4, double nmg, double ncl, double nb, double nno3, double ntds, double nec, double ncod, double nbod5, double necoil, double ncoliform, double npuc, double nalkaline, double nph, double npsw)
 		{
 		    
-            double ens;
+            double enk;
             
-            double eni;
+            double enhco3;
             
             double enna;
             
-            double ena;
+            double enco3;
             
             double enca;
             
@@ -341,13 +341,13 @@ namespace ELBETOR.VALVOTEC
             
             double enb;
           
-		    ens = Meq(22, nk);
+		    enk = Meq(22, nk);
             
-		    eni = Meq(16, nhco3);
+		    enhco3 = Meq(16, nhco3);
             
 		    enna = Meq(27, nna);
 
-		    ena = Meq(7, nco3);
+		    enco3 = Meq(7, nco3);
        
 		    enca = Meq(5, nca);
             
@@ -367,15 +367,15 @@ namespace ELBETOR.VALVOTEC
 			    
 		    }
 		
-            double eno;
+            double enno3;
             
             if(chno3.IsChecked) {
             
-                eno = Meq(30, nno3);
+                enno3 = Meq(30, nno3);
                 
             }else {
             
-                eno = nno3;
+                enno3 = nno3;
                 
             }
 		    
@@ -383,20 +383,18 @@ namespace ELBETOR.VALVOTEC
 
 		    Meq(30, nno3);
 		 
-		    Navigation.PushAsync(new Selection(datatime, city, name_file, loc, logi, nplog, lati, nplat, sowps, ens, eni, enna, ena, enca, enso4, enmg, encl, enb, eno, ntds, nec, ncod, nbod5, necoil, ncoliform, npuc, nalkaline, nph, npsw));
+		    Navigation.PushAsync(new Selection(datatime, city, name_file, loc, logi, nplog, lati, nplat, sowps, enk, enhco3, enna, enco3, enca, enso4, enmg, encl, enb, enno3, ntds, nec, ncod, nbod5, necoil, ncoliform, npuc, nalkaline, nph, npsw));
         
         }
         
-      public double Meq(double nhit , double nitem) {      
+      public double Meq(double sequence , double nitem) {      
             thinge.Listconv convc = new thinge.Listconv();
-            double result = convc.Smgconv(nhit) * nitem;
-            return (result);
+            return convc.Smgconv(sequence) * nitem;
       }
       
-      public double Mg(double nhit , double nitem) {      
+      public double Mg(double sequence , double nitem) {      
             thinge.Listconv convc = new thinge.Listconv();
-            double result = convc.Smeqconv(nhit) * nitem;
-            return (result);
+            return convc.Smeqconv(sequence) * nitem;
       }
 	}
 }

@@ -125,7 +125,7 @@ namespace ELBETOR.VALVOTEC
                 popupalertloding.IsVisible = true;
                 // Called without await, so this handler returns at once and nothing here hides the
                 // loading overlay it just showed.
-                getbackepdata(entercodeshare.Text);
+                getbackupdata(entercodeshare.Text);
 
             };
 

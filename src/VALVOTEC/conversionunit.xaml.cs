@@ -30,7 +30,7 @@ namespace ELBETOR.VALVOTEC
             };
             
             //If the name variable is not the default, the value is to be changed to the name variable value
-            if (naconv != "not name") seemh.Text = naconv.ToString();
+            if (naconv != "not name") seemh.Text = naconv;
 
             //Change the numbers on the label
             if (nconv != 99999)
@@ -66,23 +66,23 @@ namespace ELBETOR.VALVOTEC
          * ppm meq / l change value
          *
          * Function with two variables.
-         * nhit : Obtaining parameters ion necessary for conversion.
+         * sequence : Obtaining parameters ion necessary for conversion.
          * nitem : the value passed by the user to convert
          */
-        public double Meq(double nhit, double nitem)
+        public double Meq(double sequence, double nitem)
         {
             // Obtaining the molecular weight of the obtained conversion molecule
-            thinge.Listconv Smeqconv = new thinge.Listconv();
+            thinge.Listconv convc = new thinge.Listconv();
             // Each call builds a new Listconv just to read one factor.
-            return Smeqconv.Smgconv(nhit) * nitem;
+            return convc.Smgconv(sequence) * nitem;
         }
         /*
          * meq/l converts ppm
          */
-        public double Mg(double nhit, double nitem)
+        public double Mg(double sequence, double nitem)
         {
-            thinge.Listconv Msgconv = new thinge.Listconv();
-            return Msgconv.Smeqconv(nhit) * nitem;
+            thinge.Listconv convc = new thinge.Listconv();
+            return convc.Smeqconv(sequence) * nitem;
         }
     }
 }

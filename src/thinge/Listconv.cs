@@ -75,16 +75,16 @@ namespace ELBETOR.thinge
 
             };
         }
-        public double Smgconv(double shit)
+        public double Smgconv(double sequence)
         {
-            var stup = Convert.ToInt32(shit);
-            listconvselected.SelectedItem = ConvItems[stup];
+            var index = Convert.ToInt32(sequence);
+            listconvselected.SelectedItem = ConvItems[index];
             return ((Databaseconv)listconvselected.SelectedItem).Mg;
         }
-        public double Smeqconv(double shit)
+        public double Smeqconv(double sequence)
         {
-            var stup = Convert.ToInt32(shit);
-            listconvselected.SelectedItem = ConvItems[stup];
+            var index = Convert.ToInt32(sequence);
+            listconvselected.SelectedItem = ConvItems[index];
             return ((Databaseconv)listconvselected.SelectedItem).Meq;
         }
         
