@@ -65,14 +65,14 @@ namespace ELBETOR.VALVOTEC
             //----TH-Cal-----//
             double Sumcat = ((nk + nna + nca + nmg + nb));
             double Sumani = ((nhco3 + nco3 + nso4 + ncl + nno3));
-            double ch = Sumcat - Sumani;
-            double cl = (Sumcat + Sumani);
+            double difference = Sumcat - Sumani;
+            double total = (Sumcat + Sumani);
             // For example, cations 10 and anions 9 give (1 / 19) * 100 = 5.26, which is outside ±5
             // and is rated not acceptable. If both sums are 0 the result is NaN, which also lands
             // in the else branch.
-            double th = ((ch / cl) * 100);
-            reib.Text = Roun(th).ToString();
-            if (5 >= th && th >= -5)
+            double nib = ((difference / total) * 100);
+            reib.Text = Roun(nib).ToString();
+            if (5 >= nib && nib >= -5)
             {
                 errorib.Text = "Error is acceeptable";
                 errorib.BackgroundColor = Color.Green;
@@ -97,7 +97,7 @@ namespace ELBETOR.VALVOTEC
             }
             //---Alkaline----//
 
-            realkaline.Text = (Roun(nalkaline).ToString() + " mg/l").ToString();
+            realkaline.Text = Roun(nalkaline).ToString() + " mg/l";
             // This check and those below follow one pattern: an inclusive range starting at 0, a
             // green or red label, and a unit suffix added to the rounded value.
             if (0 <= nalkaline && nalkaline <= 100)
@@ -111,7 +111,7 @@ namespace ELBETOR.VALVOTEC
                 erroralkaline.BackgroundColor = Color.Red;
             }
             //---COD-----//
-            recod.Text = (Roun(ncod).ToString() + " mg/l").ToString();
+            recod.Text = Roun(ncod).ToString() + " mg/l";
             if (0 <= ncod && ncod <= 500)
             {
                 errorcod.Text = "acceeptable";
@@ -123,7 +123,7 @@ namespace ELBETOR.VALVOTEC
                 errorcod.BackgroundColor = Color.Red;
             }
             //----BOD5----//
-            rebod5.Text = (Roun(nbod5).ToString() + " mg/l").ToString();
+            rebod5.Text = Roun(nbod5).ToString() + " mg/l";
             if (0 <= nbod5 && nbod5 <= 200)
             {
                 errorbod5.Text = "acceeptable";
@@ -135,7 +135,7 @@ namespace ELBETOR.VALVOTEC
                 errorbod5.BackgroundColor = Color.Red;
             }
             //---ECOIL----
-            reecoil.Text = (Roun(necoil).ToString() + " colony/100m").ToString();
+            reecoil.Text = Roun(necoil).ToString() + " colony/100m";
             // The E. coli limit here is 1000, while the coliform check below uses 100.
             if (0 <= necoil && necoil <= 1000)
             {
@@ -148,7 +148,7 @@ namespace ELBETOR.VALVOTEC
                 errorecoil.BackgroundColor = Color.Red;
             }
             //---Coliform----//
-            recoliform.Text = (Roun(ncoliform).ToString() + " colony/100m").ToString();
+            recoliform.Text = Roun(ncoliform).ToString() + " colony/100m";
             if (0 <= ncoliform && ncoliform <= 100)
             {
                 errorcoliform.Text = "acceeptable";
@@ -160,53 +160,53 @@ namespace ELBETOR.VALVOTEC
                 errorcoliform.BackgroundColor = Color.Red;
             }
             //---th----//
-            double r = 2.5 * hintcca(npuc, nca)
+            double nth = 2.5 * hintcca(npuc, nca)
                   + 4.1 * hintcmg(npuc, nmg);
             // For example, with npuc 0, Ca 2 and Mg 1: 2.5 * 40.08 + 4.1 * 12.15 = 100.2 + 49.815
             // = 150.015, which falls in the Hard Water band. With npuc nonzero, Ca and Mg are
             // weighted as given.
-            reth.Text = (Roun(r).ToString() + " mg/l").ToString();
-            if (0 <= r && r <= 60)
+            reth.Text = Roun(nth).ToString() + " mg/l";
+            if (0 <= nth && nth <= 60)
             {
                 errorth.Text = "Soft Water";
             }
-            else if (60 < r && r <= 120)
+            else if (60 < nth && nth <= 120)
             {
                 errorth.Text = "Moderatelty Hard Water";
             }
-            else if (120 < r && r <= 180)
+            else if (120 < nth && nth <= 180)
             {
                 errorth.Text = "Hard Water";
             }
-            else if (r > 180)
+            else if (nth > 180)
             {
                 errorth.Text = "Very Hard Water";
             }
             // Sodium is divided by the square root of half of Ca plus Mg. For example, Na 4, Ca 3
             // and Mg 5 give 4 / sqrt(4) = 2.
-            double T3 = nna / sqrn((nca + nmg) / 2);
-            double T4 = Roun(T3);
-            resar.Text = (T4.ToString() + " (meq/l)1/2").ToString();
+            double nsar = nna / sqrn((nca + nmg) / 2);
+            double nsarrounded = Roun(nsar);
+            resar.Text = nsarrounded.ToString() + " (meq/l)1/2";
             // This scales the already-rounded SAR, so with the example above it gives 1.195 * 2 =
             // 2.39.
-            double T5 = 1.195 * T4;
-            resara.Text = (Roun(T5).ToString() + " (meq/l)1/2").ToString();
+            double nsara = 1.195 * nsarrounded;
+            resara.Text = Roun(nsara).ToString() + " (meq/l)1/2";
             // Carbonate plus bicarbonate, minus Ca plus Mg. A negative result is shown as is.
-            double T6 = (nco3 + nhco3) - (nca + nmg);
-            rersc.Text = (Roun(T6).ToString() + " meql+1").ToString();
+            double nrsc = (nco3 + nhco3) - (nca + nmg);
+            rersc.Text = Roun(nrsc).ToString() + " meql+1";
             // Chloride plus half the sulfate.
-            double T7 = ncl + nso4 / 2;
-            reps.Text = (Roun(T7).ToString() + " meql+1").ToString();
+            double nps = ncl + nso4 / 2;
+            reps.Text = Roun(nps).ToString() + " meql+1";
             // For example, Na 4, HCO3 9, Ca 3 and Mg 5 give (4 + 3) * 100 / 12 = 58.33%.
-            double T8 = ((nna + sqrn(nhco3)) * 100 / (nca + nmg + nna));
-            repi.Text = (Roun(T8).ToString() + "%").ToString();
+            double npi = ((nna + sqrn(nhco3)) * 100 / (nca + nmg + nna));
+            repi.Text = Roun(npi).ToString() + "%";
             // If Ca plus Mg is 0, this and the next ratio become infinity or NaN instead of
             // throwing.
-            double T9 = nna / (nca + nmg);
-            rekr.Text = (Roun(T9).ToString() + " meql+1").ToString();
+            double nkr = nna / (nca + nmg);
+            rekr.Text = Roun(nkr).ToString() + " meql+1";
             // For example, Ca 3 and Mg 5 give 5 / 8 * 100 = 62.5.
-            double T10 = (nmg / (nca + nmg)) * 100;
-            remh.Text = (Roun(T10).ToString() + "%").ToString();
+            double nmh = (nmg / (nca + nmg)) * 100;
+            remh.Text = Roun(nmh).ToString() + "%";
             // The row order is the index that PE, Sa and Sb use below. Nac is the EC at which
             // yield starts to fall, and Nbc is the percent lost per unit of EC above it. This list
             // must be filled before any PE call.
@@ -282,9 +282,9 @@ namespace ELBETOR.VALVOTEC
             };
             // One client instance is created per page and reused by every email tap.
             HttpClient client = new HttpClient();
-            // The plain-text report is built when the button is tapped and handed to a new sharere
+            // The plain-text report is built when the button is tapped and handed to a new sharefile
             // instance.
-            shareapp.Clicked += (sender, e) => new sharere(Textsharedata(npsw, datatime, city, name_file, loc, logi, nplog, lati, nplat, sowps, nk, nhco3, nna, nco3, nca, nso4, nmg, ncl, nb, nno3, ntds, nec, ncod, nbod5, necoil, ncoliform, nalkaline, nph));
+            shareapp.Clicked += (sender, e) => new sharefile(Textsharedata(npsw, datatime, city, name_file, loc, logi, nplog, lati, nplat, sowps, nk, nhco3, nna, nco3, nca, nso4, nmg, ncl, nb, nno3, ntds, nec, ncod, nbod5, necoil, ncoliform, nalkaline, nph));
             shareemail.Clicked += async (sender, e) =>
             {
                 // The indicator starts on each tap. The success path hides it, while the other
@@ -373,7 +373,7 @@ namespace ELBETOR.VALVOTEC
         public string Textsharedata(double npsw, string datatime, string city, string name_file, string loc, string logi, string nplog, string lati, string nplat, string sowps, double nk, double nhco3, double nna, double nco3, double nca, double nso4, double nmg, double ncl, double nb, double nno3, double ntds, double nec, double ncod, double nbod5, double necoil, double ncoliform, double nalkaline, double nph)
         {
             // The Longitude and Latitude lines join two parts with a tab.
-            string a = "Date time :" + datatime + "\nCity :" + city + "\nName of File :" + name_file
+            return "Date time :" + datatime + "\nCity :" + city + "\nName of File :" + name_file
                 + "\nlocation : " + loc + "\nLongitude : " + logi + "\t" + nplog + "\nLatitude : "
                 + lati + "\t" + nplat + "\nSource of Water :" + sowps + "\nk : " + nk + "\nHco3 : " + nhco3 + "\nNa : " + nna + "\nCo3 : " + nco3
                 + "\nCa : " + nca + "\nSo4 : " + nso4 + "\nMg : " + nmg + "\nCl : " + ncl + "\nB : " + nb + "\nNo3 : " + nno3 + "\nTDS : " + ntds + "\nEc : " + nec
@@ -388,7 +388,6 @@ namespace ELBETOR.VALVOTEC
                 + "\nTomato : " + retomato.Text + "\nLettuce : " + relettuce.Text + "\nBroccoli : " + rebroccoli.Text + "\nGrapes : " + regrapes.Text + "\nAlfalfa : " + realfalfa.Text
                 + "\nSugar Cane : " + resugarcane.Text + "\nClover Bars : " + recloverbars.Text + "\nSorghum : " + resorghum.Text + "\nSoybean : " + resoybean.Text
                 + "\nCowPeas : " + recowpeas.Text + "\nSpinach : " + respinach.Text + "\nBeetred : " + rebeetred.Text + "\n\nby IWQG\nAll rights reserved briberen.net";
-            return a.ToString();
         }
         /// <summary>
         /// This builds the same content and order as Textsharedata, using &lt;br&gt; as the line
@@ -397,7 +396,7 @@ namespace ELBETOR.VALVOTEC
         public string websharedata(double npsw, string datatime, string city, string name_file, string loc, string logi, string nplog, string lati, string nplat, string sowps, double nk, double nhco3, double nna, double nco3, double nca, double nso4, double nmg, double ncl, double nb, double nno3, double ntds, double nec, double ncod, double nbod5, double necoil, double ncoliform, double nalkaline, double nph)
         {
             // The coordinate parts are joined with the literal text " <t>" instead of a tab.
-            string a = "Date time :" + datatime + "<br>City :" + city + "<br>Name of File :" + name_file
+            return "Date time :" + datatime + "<br>City :" + city + "<br>Name of File :" + name_file
                 + "<br>location : " + loc + "<br>Longitude : " + logi + " <t>" + nplog + "<br>Latitude : "
                 + lati + " <t>" + nplat + "<br>Source of Water :" + sowps + "<br>k : " + nk + "<br>Hco3 : " + nhco3 + "<br>Na : " + nna + "<br>Co3 : " + nco3
                 + "<br>Ca : " + nca + "<br>So4 : " + nso4 + "<br>Mg : " + nmg + "<br>Cl : " + ncl + "<br>B : " + nb + "<br>No3 : " + nno3 + "<br>TDS : " + ntds + "<br>Ec : " + nec
@@ -412,7 +411,6 @@ namespace ELBETOR.VALVOTEC
                 + "<br>Tomato : " + retomato.Text + "<br>Lettuce : " + relettuce.Text + "<br>Broccoli : " + rebroccoli.Text + "<br>Grapes : " + regrapes.Text + "<br>Alfalfa : " + realfalfa.Text
                 + "<br>Sugar Cane : " + resugarcane.Text + "<br>Clover Bars : " + recloverbars.Text + "<br>Sorghum : " + resorghum.Text + "<br>Soybean : " + resoybean.Text
                 + "<br>CowPeas : " + recowpeas.Text + "<br>Spinach : " + respinach.Text + "<br>Beetred : " + rebeetred.Text + "<br><br>by IWQG<br>All rights reserved briberen.net";
-            return a.ToString();
         }
         /// <summary>
         /// This calls Math.Sqrt, which returns NaN for a negative input, so negative concentrations
@@ -456,13 +454,13 @@ namespace ELBETOR.VALVOTEC
             return hintcmg;
         }
         /// <summary>
-        /// Values is a row index into PEItem, passed as a double and converted back to an int by Sa
+        /// row is an index into PEItem, passed as a double and converted back to an int by Sa
         /// and Sb.
         /// </summary>
-        public double PE(double Values, double ec)
+        public double PE(double row, double ec)
         {
-            double a = Sa(Values);
-            double b = Sb(Values);
+            double a = Sa(row);
+            double b = Sb(row);
             // Yield drops linearly once EC passes the crop's threshold a. An EC below a gives more
             // than 100 before the clamp.
             double PE = 100 - (b * (ec - a));
@@ -478,26 +476,24 @@ namespace ELBETOR.VALVOTEC
             }
             return Roun(PE);
         }
-        public double Sa(double sa)
+        public double Sa(double row)
         {
             // Convert.ToInt32 rounds to the nearest integer. An index outside 0 to 25 makes the
             // list indexer throw.
-            int id = Convert.ToInt32(sa);
+            int id = Convert.ToInt32(row);
             // Setting SelectedItem changes the visible list's selection as a side effect of
             // reading the value.
             listpe.SelectedItem = PEItem[id];
-            double aa = (double)((DataBasePE)listpe.SelectedItem).Nac;
-            return aa;
+            return ((DataBasePE)listpe.SelectedItem).Nac;
         }
         /// <summary>
         /// This is the same as Sa, but returns the slope Nbc.
         /// </summary>
-        public double Sb(double sb)
+        public double Sb(double row)
         {
-            int id = Convert.ToInt32(sb);
+            int id = Convert.ToInt32(row);
             listpe.SelectedItem = PEItem[id];
-            double aa = (double)((DataBasePE)listpe.SelectedItem).Nbc;
-            return aa;
+            return ((DataBasePE)listpe.SelectedItem).Nbc;
         }
         /// <summary>
         /// Math.Round uses midpoint-to-even by default, so an exact two-place tie rounds toward the

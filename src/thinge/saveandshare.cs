@@ -91,9 +91,9 @@ namespace ELBETOR.thinge
         public double coliform { get; internal set; }
 
     }
-    public class sharere
+    public class sharefile
     {
-        public sharere(string fshare)
+        public sharefile(string fshare)
         {
             ExperimentalFeatures.Enable("ShareFileRequest_Experimental");
             var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "enunwater.txt");
