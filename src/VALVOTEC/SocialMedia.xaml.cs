@@ -21,7 +21,7 @@ namespace ELBETOR.VALVOTEC
             // they are null, and adding recognizers to them would throw.
             InitializeComponent();
             var tgrimgsite = new TapGestureRecognizer();
-            tgrimgsite.Tapped += (sende, e) =>
+            tgrimgsite.Tapped += (sender, e) =>
             {
                 // SystemPreferred lets the platform show the page in an in-app browser view where
                 // one is available, instead of switching to a separate browser app.
@@ -32,7 +32,7 @@ namespace ELBETOR.VALVOTEC
           imgsite.GestureRecognizers.Add(tgrimgsite);
 
             var tgrimgapps = new TapGestureRecognizer();
-            tgrimgapps.Tapped += (sende, e) =>
+            tgrimgapps.Tapped += (sender, e) =>
             {
                 Browser.OpenAsync(new Uri("https://play.google.com/store/apps/developer?id=greenfield-apps"), BrowserLaunchMode.SystemPreferred);
             };
@@ -42,14 +42,14 @@ namespace ELBETOR.VALVOTEC
             // The same pattern repeats for each remaining image. A new icon needs an x:Name in the
             // markup and a matching recognizer here.
             var tgrimgface = new TapGestureRecognizer();
-            tgrimgface.Tapped += (sende, e) =>
+            tgrimgface.Tapped += (sender, e) =>
             {
                 Browser.OpenAsync(new Uri("https://www.facebook.com/greenfieldapps/"), BrowserLaunchMode.SystemPreferred);
             };
             imgface.GestureRecognizers.Add(tgrimgface);
 
             var tgrimgyou = new TapGestureRecognizer();
-            tgrimgyou.Tapped += (sende, e) =>
+            tgrimgyou.Tapped += (sender, e) =>
             {
                 Browser.OpenAsync(new Uri("https://www.youtube.com/channel/UCgreenfieldappschannel/"), BrowserLaunchMode.SystemPreferred);
             };
@@ -57,14 +57,14 @@ namespace ELBETOR.VALVOTEC
 
 
             var tgrimgtwi = new TapGestureRecognizer();
-            tgrimgtwi.Tapped += (sende, e) =>
+            tgrimgtwi.Tapped += (sender, e) =>
             {
                 Browser.OpenAsync(new Uri("https://twitter.com/greenfieldapps"), BrowserLaunchMode.SystemPreferred);
             };
             imgtwi.GestureRecognizers.Add(tgrimgtwi);
 
             var tgrimglink = new TapGestureRecognizer();
-            tgrimglink.Tapped += (sende, e) =>
+            tgrimglink.Tapped += (sender, e) =>
             {
                 Browser.OpenAsync(new Uri("https://www.linkedin.com/company/greenfield-apps"), BrowserLaunchMode.SystemPreferred);
             };

@@ -27,8 +27,6 @@ namespace ELBETOR.VALVOTEC
         private bool shouldRepeat = true;
         public loginandswitch()
         {
-            Preferences.Get("emailuserkey", "");
-
             InitializeComponent();
             if (ThemeManager.CurrentTheme() == ThemeManager.Themes.Dark)
                 imageshowandhidepassword.Source = "Whiteshowpassword.png";

@@ -64,11 +64,11 @@ namespace ELBETOR.thinge
                 {
                     return;
                 }
-                var selecteds = e.Item as Databaseconv;
+                var selected = e.Item as Databaseconv;
                 var count = Navigation.NavigationStack.Count;
 
                 Navigation.RemovePage(Navigation.NavigationStack[count - 2]);
-                await Navigation.PushAsync(new VALVOTEC.conversionunit(selecteds.Id, selecteds.Sequence));
+                await Navigation.PushAsync(new VALVOTEC.conversionunit(selected.Id, selected.Sequence));
 
                 Navigation.RemovePage(this);
 

@@ -22,7 +22,7 @@ namespace ELBETOR.thinge
 
             var sqliteFilename = "iwqgget.db3";
             var folder = FileSystem.Current.LocalStorage;
-            var path = PortablePath.Combine(folder.Path.ToString(), sqliteFilename);
+            var path = PortablePath.Combine(folder.Path, sqliteFilename);
 
             return new SQLiteConnection(path);
         }
@@ -46,9 +46,9 @@ namespace ELBETOR.thinge
         public string select(string codeshare)
         {
             using SQLiteConnection localdatabase = new SQLiteConnection(database.DatabasePath);
-            var sts = localdatabase.Query<RegEntity>("SELECT * FROM RegEntity WHERE codeshare = ?", codeshare);
+            var rows = localdatabase.Query<RegEntity>("SELECT * FROM RegEntity WHERE codeshare = ?", codeshare);
             string localdata = "";
-            foreach (var reg in sts)
+            foreach (var reg in rows)
             {
                 localdata = reg.codeshare;
             }
@@ -57,10 +57,10 @@ namespace ELBETOR.thinge
 
         public int SaveItem(RegEntity item)
         {
-            var searcharr = select(item.codeshare);
+            var storedcode = select(item.codeshare);
             lock (locker)
             {
-                if (item.codeshare == searcharr)
+                if (item.codeshare == storedcode)
                 { //Update Item, the stored row when the item has no ID
                     if (item.ID == 0) item.ID = database.Table<RegEntity>().First(x => x.codeshare == item.codeshare).ID;
                     database.Update(item);

@@ -46,9 +46,9 @@ namespace ELBETOR.thinge
                 var response = await client.GetAsync(notify);
                 var json = response.Content.ReadAsStringAsync().Result;
 
-                var tests = JsonConvert.DeserializeObject<List<ingredientsnotification>>(json);
+                var notifications = JsonConvert.DeserializeObject<List<ingredientsnotification>>(json);
 
-                foreach (ingredientsnotification noti in tests)
+                foreach (ingredientsnotification noti in notifications)
                 {
 
                     if (noti.Description != "" && noti.Title != "")

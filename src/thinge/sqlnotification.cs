@@ -28,10 +28,8 @@ namespace ELBETOR.thinge
             // The file name is fixed, so every instance opens the same database file.
             var sqliteFilename = "notififcationiwqg.db3";
             IFolder rootfolder = FileSystem.Current.LocalStorage;
-            var Dbpath = PortablePath.Combine(rootfolder.Path.ToString(), sqliteFilename);
-            var conn = new SQLiteConnection(Dbpath, true);
-
-            return conn;
+            var Dbpath = PortablePath.Combine(rootfolder.Path, sqliteFilename);
+            return new SQLiteConnection(Dbpath, true);
         }
 
         /// <summary>
@@ -61,32 +59,32 @@ namespace ELBETOR.thinge
         }
         public string select(string Datetime)
         {
-            var Datetimea = "";
+            var storeddatetime = "";
             using var conn = new SQLiteConnection(notificationdatas.DatabasePath, true);
 
             // Returns the Datetime once when any row matches, and an empty string when none does.
-            var stockQuery = conn.Query<notificationdatabase>("SELECT * FROM notificationdatabase WHERE Datetime = ?", new Object[] {
+            var rows = conn.Query<notificationdatabase>("SELECT * FROM notificationdatabase WHERE Datetime = ?", new Object[] {
             Datetime
             });
 
-            foreach (var item in stockQuery)
+            foreach (var item in rows)
             {
-                Datetimea = item.Datetime;
+                storeddatetime = item.Datetime;
 
             }
-            return Datetimea;
+            return storeddatetime;
         }
 
         public int SaveItem(notificationdatabase item)
         {
-            var Datetimea = select(item.Datetime);
+            var storeddatetime = select(item.Datetime);
 
 
             lock (locker)
             {
-                // Example: with one or more stored rows at "10:05", Datetimea is "10:05", so the
+                // Example: with one or more stored rows at "10:05", storeddatetime is "10:05", so the
                 // row is updated; with none, a new row is inserted.
-                if (item.Datetime == Datetimea)
+                if (item.Datetime == storeddatetime)
                 {
                     // Update finds the row by the primary key id, taken from the stored row when
                     // the item has none.
